@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using WhatWomenMean;
+using Xunit;
+
+// The app's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WhatWomenMean.Tests
+{
+    // One test a job, driving the app through the stand-in phone as a user would.
+    public class JobTests
+    {
+        readonly Phone phone = new Phone(typeof(App).Assembly, Path.Combine(Path.GetTempPath(), "wwm-" + Guid.NewGuid()));
+
+        string[] Screen()
+        {
+            return phone.Screen().Split(Environment.NewLine);
+        }
+
+        [Fact]
+        public void FirstStartAsksOverTheListThenShowsEveryPhrase()
+        {
+            phone.Launch();
+            Assert.Equal(new[] { "May this application use your location to show relevant ads?", "[allow]", "[don't allow]" }, Screen());
+
+            phone.Tap("don't allow");
+            string[] screen = Screen();
+            Assert.Equal(App.MyPhrases.Select(p => "[" + p.Question + "]"), screen.Where(line => line.StartsWith("[") && line != "[ad]"));
+            Assert.Equal(new[] { "appbar: [about]", "menu: [settings]" }, screen.TakeLast(2));
+        }
+
+        [Fact]
+        public void APhraseShowsItsMeaningAndBackReturnsToTheList()
+        {
+            phone.Launch();
+            phone.Tap("don't allow");
+            phone.Tap("Is my butt fat?");
+            Phrase phrase = App.MyPhrases.Single(p => p.Question == "Is my butt fat?");
+            Assert.Equal(new[] { "WHAT WOMEN MEAN", "translation", phrase.Question, phrase.Translation, phrase.Tip, "[ad]" }, Screen());
+
+            phone.Back();
+            Assert.Contains("[Is my butt fat?]", Screen());
+        }
+
+        [Fact]
+        public void AboutAndSettingsOpenFromTheAppBarAndBackReturns()
+        {
+            phone.Launch();
+            phone.Tap("don't allow");
+            phone.Tap("about");
+            Assert.Equal(new[] { "WHAT WOMEN MEAN", "about", "[review]", "[more apps]" }, Screen());
+            phone.Back();
+            phone.Tap("settings");
+            Assert.Equal(new[] { "WHAT WOMEN MEAN", "settings", "location: Off" }, Screen());
+            phone.Back();
+            Assert.Contains("phrases", Screen());
+        }
+    }
+}
