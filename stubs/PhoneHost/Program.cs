@@ -17,6 +17,8 @@ namespace PhoneHost
             {
                 if (line == "back")
                     phone.Back();
+                else if (line == "start")
+                    phone.Start();
                 else
                     phone.Tap(line);
                 Console.WriteLine();

@@ -152,7 +152,13 @@ namespace Microsoft.Phone.Controls
         public bool? IsChecked
         {
             get { return isChecked; }
-            set { isChecked = value; }
+            set
+            {
+                if (value == isChecked)
+                    return;
+                isChecked = value;
+                (value == true ? Checked : Unchecked)?.Invoke(this, new RoutedEventArgs());
+            }
         }
 
         public event EventHandler<RoutedEventArgs> Checked;

@@ -1,6 +1,7 @@
 // Stand-in for the phone itself: plays the host's part for one app, headless. The screen is text,
 // taps are labels.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
@@ -36,6 +37,12 @@ namespace System.Windows
             get { return ended != null; }
         }
 
+        // Where the app sent away by the Start button keeps its page stack, a line a page.
+        string ResumeRecord
+        {
+            get { return Path.Combine(storeFolder, "resume"); }
+        }
+
         PhoneApplicationFrame Frame
         {
             get { return PhoneApplicationFrame.Created; }
@@ -48,6 +55,15 @@ namespace System.Windows
             {
                 IsolatedStorageSettings.Reset(storeFolder);
                 Activator.CreateInstance(app.GetTypes().First(type => type.IsSubclassOf(typeof(Application))));
+                if (File.Exists(ResumeRecord))
+                {
+                    string[] pages = File.ReadAllLines(ResumeRecord);
+                    File.Delete(ResumeRecord);
+                    PhoneApplicationService.Current.OnActivated();
+                    Frame.BackStack = pages.Take(pages.Length - 1).Select(page => (new Uri(page, UriKind.Relative), (PhoneApplicationPage)null)).ToList();
+                    Frame.Show(new Uri(pages.Last(), UriKind.Relative), null, false, false);
+                    return;
+                }
                 PhoneApplicationService.Current.OnLaunching();
                 XElement manifest = XDocument.Load(app.GetManifestResourceStream("Properties/WMAppManifest.xml")).Root;
                 string page = manifest.Descendants().First(e => e.Name.LocalName == "DefaultTask").Attribute("NavigationPage").Value;
@@ -76,10 +92,28 @@ namespace System.Windows
             });
         }
 
-        // Closes the app, as Back on its first page does.
+        // Closes the app, as Back on its first page does: Closing, then the settings are saved.
         public void Close()
         {
-            Run(() => ended = "the app has closed");
+            Run(() =>
+            {
+                PhoneApplicationService.Current.OnClosing();
+                IsolatedStorageSettings.ApplicationSettings.Save();
+                ended = "the app has closed";
+            });
+        }
+
+        // The Start button: the app is deactivated, its settings saved and its page stack recorded,
+        // and it ends; the next Launch resumes it.
+        public void Start()
+        {
+            Run(() =>
+            {
+                PhoneApplicationService.Current.OnDeactivated();
+                IsolatedStorageSettings.ApplicationSettings.Save();
+                File.WriteAllLines(ResumeRecord, Frame.BackStack.Select(page => page.Uri).Append(Frame.Source).Select(uri => uri.OriginalString));
+                ended = "the app was sent away by the Start button";
+            });
         }
 
         // Runs an input; an exception out of the app's code goes to Application.UnhandledException,
@@ -145,6 +179,7 @@ namespace System.Windows
                     return;
                 case ToggleSwitch toggle:
                     lines.Add(toggle.Header + ": " + (toggle.IsChecked == true ? "On" : "Off"));
+                    taps[toggle.Header.ToString()] = () => toggle.IsChecked = toggle.IsChecked != true;
                     return;
                 case TextBlock text:
                     if (text.Text != "")

@@ -27,6 +27,21 @@ namespace Microsoft.Phone.Shell
         {
             Launching?.Invoke(this, new LaunchingEventArgs());
         }
+
+        internal void OnClosing()
+        {
+            Closing?.Invoke(this, new ClosingEventArgs());
+        }
+
+        internal void OnActivated()
+        {
+            Activated?.Invoke(this, new ActivatedEventArgs());
+        }
+
+        internal void OnDeactivated()
+        {
+            Deactivated?.Invoke(this, new DeactivatedEventArgs());
+        }
     }
 
     public enum IdleDetectionMode { Enabled, Disabled }

@@ -58,5 +58,39 @@ namespace WhatWomenMean.Tests
             phone.Back();
             Assert.Contains("phrases", Screen());
         }
+
+        [Fact]
+        public void TheLocationSwitchShowsAndChangesTheStoredChoice()
+        {
+            phone.Launch();
+            phone.Tap("don't allow");
+            phone.Tap("settings");
+            Assert.Contains("location: Off", Screen());
+            phone.Tap("location");
+            Assert.True(App.AllowReadingLocation);
+            phone.Back();
+            phone.Back();
+            Assert.True(phone.Ended);
+
+            phone.Launch();
+            phone.Tap("settings");
+            Assert.Contains("location: On", Screen());
+        }
+
+        [Fact]
+        public void ResumeAfterStartReturnsToTheSamePage()
+        {
+            phone.Launch();
+            phone.Tap("don't allow");
+            phone.Tap("Is my butt fat?");
+            phone.Start();
+            Assert.True(phone.Ended);
+
+            phone.Launch();
+            Assert.Contains("I know it's not. I am testing you.", Screen());
+            phone.Back();
+            Assert.Contains("[Is my butt fat?]", Screen());
+            Assert.DoesNotContain("[allow]", Screen());
+        }
     }
 }
