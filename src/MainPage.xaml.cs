@@ -23,7 +23,7 @@ namespace WhatWomenMean
             InitializeComponent();
 
             // Create the ad control dynamically
-            adControl = new Microsoft.Advertising.Mobile.UI.AdControl("YOUR_APPLICATION_ID", "YOUR_AD_UNIT_ID", true);
+            adControl = new Microsoft.Advertising.Mobile.UI.AdControl(App.AdControlApplicationId, App.AdControlAdUnitId, true);
             adControl.Height = 80;
             adControl.Width = 480;
 
@@ -94,6 +94,8 @@ namespace WhatWomenMean
                 // Place the ad into the page UI:
                 Border adPlaceholderBorder = (Border)LayoutRoot.Children[4];
                 adPlaceholderBorder.Child = adControl;
+                if (App.AllowReadingLocation)
+                    GetCurrentLocation();
 
                 if (ScrollInfoBorder.Visibility == System.Windows.Visibility.Visible)
                 {

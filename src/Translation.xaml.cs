@@ -18,7 +18,7 @@ namespace WhatWomenMean
         {
             InitializeComponent();
 
-            adControl = new Microsoft.Advertising.Mobile.UI.AdControl("YOUR_APPLICATION_ID", "YOUR_AD_UNIT_ID", true);
+            adControl = new Microsoft.Advertising.Mobile.UI.AdControl(App.AdControlApplicationId, App.AdControlAdUnitId, true);
             adControl.Height = 80;
             adControl.Width = 480;
         }

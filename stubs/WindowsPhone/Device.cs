@@ -1,6 +1,8 @@
 // Stand-in for the phone's devices that the app asks: its location and its network. The phone's
 // settings come from PHONE_LOCATION ("lat,lon"; unset, location services are off) and PHONE_NETWORK.
 using System;
+using System.Globalization;
+using System.Linq;
 
 namespace System.Device.Location
 {
@@ -56,8 +58,20 @@ namespace System.Device.Location
 
         public event EventHandler<GeoPositionStatusChangedEventArgs> StatusChanged;
 
+        // Reports the phone's place when it has one, else that location services are off.
         public void Start()
         {
+            string place = Environment.GetEnvironmentVariable("PHONE_LOCATION");
+            if (string.IsNullOrEmpty(place))
+            {
+                Permission = GeoPositionPermission.Denied;
+                StatusChanged?.Invoke(this, new GeoPositionStatusChangedEventArgs(GeoPositionStatus.Disabled));
+                return;
+            }
+            double[] at = place.Split(',').Select(part => double.Parse(part, CultureInfo.InvariantCulture)).ToArray();
+            Permission = GeoPositionPermission.Granted;
+            Position = new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, new GeoCoordinate(at[0], at[1]));
+            StatusChanged?.Invoke(this, new GeoPositionStatusChangedEventArgs(GeoPositionStatus.Ready));
         }
 
         public void Stop()

@@ -96,6 +96,7 @@ namespace System.Windows
         // The phone shows the message on its next screen; the user can only acknowledge it.
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
         {
+            Phone.Said.Add(caption + " " + messageBoxText);
             return MessageBoxResult.OK;
         }
     }

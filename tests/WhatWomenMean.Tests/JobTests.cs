@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using WhatWomenMean;
 using Xunit;
@@ -13,7 +14,13 @@ namespace WhatWomenMean.Tests
     // One test a job, driving the app through the stand-in phone as a user would.
     public class JobTests
     {
-        readonly Phone phone = new Phone(typeof(App).Assembly, Path.Combine(Path.GetTempPath(), "wwm-" + Guid.NewGuid()));
+        readonly Phone phone = NewPhone();
+
+        // A phone with a new, empty store.
+        static Phone NewPhone()
+        {
+            return new Phone(typeof(App).Assembly, Path.Combine(Path.GetTempPath(), "wwm-" + Guid.NewGuid()));
+        }
 
         string[] Screen()
         {
@@ -30,6 +37,39 @@ namespace WhatWomenMean.Tests
             string[] screen = Screen();
             Assert.Equal(App.MyPhrases.Select(p => "[" + p.Question + "]"), screen.Where(line => line.StartsWith("[") && line != "[ad]"));
             Assert.Equal(new[] { "appbar: [about]", "menu: [settings]" }, screen.TakeLast(2));
+            Assert.Equal("scroll for more phrases", screen[0]);
+            Thread.Sleep(4500);
+            Assert.DoesNotContain("scroll for more phrases", Screen());
+        }
+
+        [Fact]
+        public void TheLocationQuestionDecidesWhetherTheAdGetsTheLocation()
+        {
+            Environment.SetEnvironmentVariable("PHONE_LOCATION", "47.4979,19.0402");
+            try
+            {
+                phone.Launch();
+                phone.Tap("allow");
+                Assert.Contains("[ad near 47.4979,19.0402]", Screen());
+                phone.Back();
+                phone.Launch();
+                Assert.Contains("[ad near 47.4979,19.0402]", Screen());
+
+                Phone other = NewPhone();
+                other.Launch();
+                other.Tap("don't allow");
+                other.Back();
+                other.Launch();
+                Assert.Contains("[ad]", other.Screen().Split(Environment.NewLine));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PHONE_LOCATION", null);
+            }
+            Phone servicesOff = NewPhone();
+            servicesOff.Launch();
+            servicesOff.Tap("allow");
+            Assert.Contains("Access Denied! Use Phone Settings to allow access to location information", servicesOff.Screen());
         }
 
         [Fact]
