@@ -88,7 +88,7 @@ namespace Microsoft.Phone.Net.NetworkInformation
     {
         public static NetworkInterfaceType NetworkInterfaceType
         {
-            get { return NetworkInterfaceType.Wireless80211; }
+            get { return Enum.Parse<NetworkInterfaceType>(Environment.GetEnvironmentVariable("PHONE_NETWORK") ?? "Wireless80211"); }
         }
     }
 }

@@ -12,6 +12,7 @@ using System.Xml.Linq;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
+using Microsoft.Xna.Framework.GamerServices;
 
 namespace System.Windows
 {
@@ -54,6 +55,7 @@ namespace System.Windows
             Run(() =>
             {
                 IsolatedStorageSettings.Reset(storeFolder);
+                Guide.Buttons = null;
                 Activator.CreateInstance(app.GetTypes().First(type => type.IsSubclassOf(typeof(Application))));
                 if (File.Exists(ResumeRecord))
                 {
@@ -76,7 +78,9 @@ namespace System.Windows
             Run(() =>
             {
                 Screen();
-                if (taps.TryGetValue(label, out Action tap))
+                if (Guide.Buttons?.Contains(label) == true)
+                    Guide.Answer(Guide.Buttons.IndexOf(label));
+                else if (Guide.Buttons == null && taps.TryGetValue(label, out Action tap))
                     tap();
                 else
                     Said.Add("nothing to tap: " + label);
@@ -87,7 +91,9 @@ namespace System.Windows
         {
             Run(() =>
             {
-                if (!Frame.GoBack())
+                if (Guide.Buttons != null)
+                    Guide.Answer(null);
+                else if (!Frame.GoBack())
                     Close();
             });
         }
@@ -152,6 +158,8 @@ namespace System.Windows
                 if (bar.IsMenuEnabled)
                     ShowBar("menu:", bar.MenuItems, lines);
             }
+            if (Guide.Buttons != null)
+                lines.AddRange(new[] { Guide.Title, Guide.Text, string.Join(" ", Guide.Buttons.Select(button => "[" + button + "]")) });
             lines.AddRange(Said);
             return string.Join(Environment.NewLine, lines);
         }

@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace Microsoft.Advertising.Mobile.UI
@@ -42,6 +44,7 @@ namespace Microsoft.Phone.Tasks
     {
         public void Show()
         {
+            System.Windows.Phone.Said.Add("marketplace: review this app");
         }
     }
 
@@ -52,6 +55,7 @@ namespace Microsoft.Phone.Tasks
 
         public void Show()
         {
+            System.Windows.Phone.Said.Add("marketplace: search " + ContentType + " for " + SearchTerms);
         }
     }
 }
@@ -60,17 +64,34 @@ namespace Microsoft.Xna.Framework.GamerServices
 {
     public enum MessageBoxIcon { None, Error, Warning, Alert }
 
+    // The phone shows the box and returns at once; the box's answer calls the callback.
     public static class Guide
     {
+        // The open box, or null buttons when none is open.
+        internal static string Title, Text;
+        internal static List<string> Buttons;
+        static AsyncCallback answered;
+
         public static IAsyncResult BeginShowMessageBox(string title, string text, IEnumerable<string> buttons, int focusButton,
             MessageBoxIcon icon, AsyncCallback callback, object state)
         {
-            return null;
+            Title = title;
+            Text = text;
+            Buttons = buttons.ToList();
+            answered = callback;
+            return Task.FromResult<int?>(null);
         }
 
+        // The index of the tapped button, or null when Back dismissed the box.
         public static int? EndShowMessageBox(IAsyncResult result)
         {
-            return null;
+            return ((Task<int?>)result).Result;
+        }
+
+        internal static void Answer(int? button)
+        {
+            Buttons = null;
+            answered?.Invoke(Task.FromResult(button));
         }
     }
 }

@@ -22,6 +22,22 @@ namespace WhatWomenMean.Tests
             return new Phone(typeof(App).Assembly, Path.Combine(Path.GetTempPath(), "wwm-" + Guid.NewGuid()));
         }
 
+        // A phone whose app has answered its first start's question, then started the given number of
+        // times more, each start closed with Back.
+        static Phone StartedPhone(int starts)
+        {
+            Phone started = NewPhone();
+            started.Launch();
+            started.Tap("don't allow");
+            started.Back();
+            for (int i = 0; i < starts; i++)
+            {
+                started.Launch();
+                started.Back();
+            }
+            return started;
+        }
+
         string[] Screen()
         {
             return phone.Screen().Split(Environment.NewLine);
@@ -131,6 +147,55 @@ namespace WhatWomenMean.Tests
             phone.Back();
             Assert.Contains("[Is my butt fat?]", Screen());
             Assert.DoesNotContain("[allow]", Screen());
+        }
+
+        [Fact]
+        public void AboutOpensTheReviewAndSearchesForMoreApps()
+        {
+            phone.Launch();
+            phone.Tap("don't allow");
+            phone.Tap("about");
+            phone.Tap("review");
+            Assert.Contains("marketplace: review this app", Screen());
+            phone.Tap("more apps");
+            Assert.Contains("marketplace: search Applications for GardaVel", Screen());
+        }
+
+        [Fact]
+        public void TheReviewPromptAsksFromTheEleventhStartUntilAnswered()
+        {
+            const string box = "[Yes] [No]";
+            Phone yes = StartedPhone(10);
+            Environment.SetEnvironmentVariable("PHONE_NETWORK", "Ethernet");
+            try
+            {
+                yes.Launch();
+                Assert.DoesNotContain(box, yes.Screen());
+                yes.Back();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
+            }
+            yes.Launch();
+            Assert.Contains(box, yes.Screen());
+            yes.Tap("Yes");
+            Assert.Contains("marketplace: review this app", yes.Screen());
+            yes.Back();
+            yes.Launch();
+            Assert.DoesNotContain(box, yes.Screen());
+
+            Phone dismissed = StartedPhone(9);
+            dismissed.Launch();
+            Assert.DoesNotContain(box, dismissed.Screen());
+            dismissed.Back();
+            dismissed.Launch();
+            Assert.Contains(box, dismissed.Screen());
+            dismissed.Back();
+            Assert.DoesNotContain(box, dismissed.Screen());
+            dismissed.Back();
+            dismissed.Launch();
+            Assert.DoesNotContain(box, dismissed.Screen());
         }
     }
 }
