@@ -1,5 +1,6 @@
 // Stand-in for the phone itself: plays the host's part for one app, headless. The screen is text,
 // taps are labels.
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -164,7 +165,7 @@ namespace System.Windows
             return string.Join(Environment.NewLine, lines);
         }
 
-        void ShowBar(string title, Collections.IList items, List<string> lines)
+        void ShowBar(string title, IList items, List<string> lines)
         {
             foreach (ApplicationBarMenuItem item in items)
             {

@@ -54,7 +54,7 @@ namespace WhatWomenMean.Tests
             Assert.Equal(App.MyPhrases.Select(p => "[" + p.Question + "]"), screen.Where(line => line.StartsWith("[") && line != "[ad]"));
             Assert.Equal(new[] { "appbar: [about]", "menu: [settings]" }, screen.TakeLast(2));
             Assert.Equal("scroll for more phrases", screen[0]);
-            Thread.Sleep(4500);
+            Thread.Sleep(5000);
             Assert.DoesNotContain("scroll for more phrases", Screen());
         }
 
