@@ -116,7 +116,7 @@ namespace Microsoft.Phone.Controls
         internal void Show(Uri uri, PhoneApplicationPage page, bool initiator, bool forward)
         {
             string[] parts = uri.OriginalString.Split('?');
-            Type pageType = XamlLoader.ClassOf(Application.Current.GetType().Assembly, parts[0]);
+            Type pageType = page?.GetType() ?? XamlLoader.ClassOf(Application.Current.GetType().Assembly, parts[0]);
             if (pageType == null)
             {
                 var failed = new NavigationFailedEventArgs(new InvalidOperationException("No XAML was found at the location '" + parts[0] + "'."));
