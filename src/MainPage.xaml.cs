@@ -146,7 +146,7 @@ namespace WhatWomenMean
                     }
                     catch (Exception exc)
                     {
-                        MessageBox.Show(exc.Message, "Can't submit a review right now!", MessageBoxButton.OK);
+                        Dispatcher.BeginInvoke(() => MessageBox.Show(exc.Message, "Can't submit a review right now!", MessageBoxButton.OK));
                     }
                 }
             }

@@ -50,6 +50,13 @@ namespace System.Windows
 
     public class UIElement
     {
+        static readonly Threading.Dispatcher dispatcher = new Threading.Dispatcher();
+
+        public Threading.Dispatcher Dispatcher
+        {
+            get { return dispatcher; }
+        }
+
         public Visibility Visibility { get; set; }
         public double Opacity { get; set; } = 1;
     }
@@ -98,6 +105,18 @@ namespace System.Windows
         {
             Phone.Said.Add(caption + " " + messageBoxText);
             return MessageBoxResult.OK;
+        }
+    }
+}
+
+namespace System.Windows.Threading
+{
+    // The phone runs the app on one thread, so work handed to it runs at once.
+    public class Dispatcher
+    {
+        public void BeginInvoke(Action action)
+        {
+            action();
         }
     }
 }
