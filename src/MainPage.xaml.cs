@@ -71,10 +71,7 @@ namespace WhatWomenMean
             // in OnNavigatedTo skips the animation.
             ScrollInfoBorder.Visibility = System.Windows.Visibility.Collapsed;
 
-            // Children[4] is AdBorder, counted in XAML order: ScrollInfoBorder, TitlePanel, popup,
-            // ContentPanel, AdBorder.
-            Border adPlaceholderBorder = (Border)LayoutRoot.Children[4];
-            adPlaceholderBorder.Child = null;
+            AdBorder.Child = null;
         }
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -92,8 +89,7 @@ namespace WhatWomenMean
             else
             {
                 // Place the ad into the page UI:
-                Border adPlaceholderBorder = (Border)LayoutRoot.Children[4];
-                adPlaceholderBorder.Child = adControl;
+                AdBorder.Child = adControl;
                 if (App.AllowReadingLocation)
                     GetCurrentLocation();
 
@@ -175,8 +171,7 @@ namespace WhatWomenMean
             App.AllowReadingLocation = true;
             LocationAllowedPopup.IsOpen = false;
 
-            Border adPlaceholderBorder = (Border)LayoutRoot.Children[4];
-            adPlaceholderBorder.Child = adControl;
+            AdBorder.Child = adControl;
             ApplicationBar.IsVisible = true;
             AdBorder.Visibility = System.Windows.Visibility.Visible;
 
@@ -192,8 +187,7 @@ namespace WhatWomenMean
             App.FirstApplicationStart = false;
             App.AllowReadingLocation = false;
 
-            Border adPlaceholderBorder = (Border)LayoutRoot.Children[4];
-            adPlaceholderBorder.Child = adControl;
+            AdBorder.Child = adControl;
             ApplicationBar.IsVisible = true;
             AdBorder.Visibility = System.Windows.Visibility.Visible;
 

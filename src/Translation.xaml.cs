@@ -43,12 +43,9 @@ namespace WhatWomenMean
         {
             base.OnNavigatingFrom(e);
 
-            // Children[2] is AdBorder in the XAML; adding or reordering children before it breaks
-            // this cast.
-            Border adPlaceholderBorder = (Border)LayoutRoot.Children[2];
             // Detaching the shared AdControl here lets OnNavigatedTo attach it again on return
             // without it already having a parent.
-            adPlaceholderBorder.Child = null;
+            AdBorder.Child = null;
         }
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -56,8 +53,7 @@ namespace WhatWomenMean
             base.OnNavigatedTo(e);
 
             // Place the ad into the page UI:
-            Border adPlaceholderBorder = (Border)LayoutRoot.Children[2];
-            adPlaceholderBorder.Child = adControl;
+            AdBorder.Child = adControl;
         }
     }
 }
